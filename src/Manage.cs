@@ -38,12 +38,12 @@ namespace Sto_Move_Butsaalt
 			{
 				// The warehouse list is limited to warehouses linked to the current user in
 				// uUserWhs.
-				this.bteFromWH._sSQL = "SELECT     distinct  convert(int,j2.value) as ID, isnull(j3.value,j.value) as [Нэр],convert(nvarchar( 200),j4.value) as Улсын,1 as bChecked,100 as [Улсын Sort] from dwh_attribute_value j  left join dwh_attribute_value j2   on    j2.dim_object_id=j.dim_object_id and j2.current=1  and j2.dimension_id =3681 left join dwh_attribute_value j3   on    j3.dim_object_id=j.dim_object_id and j3.current=1  and j3.dimension_id =3682 left join dwh_attribute_value j4   on    j4.dim_object_id=j.dim_object_id and j4.current=1  and j4.dimension_id =3707 where j.dimension_id=3688 and j.current=1 and exists(select 1 from uUserWhs where UserID=" + FormPlugin.UserID.ToString() + " and WhsID=j2.value ) ";
+				this.bteFromWH._sSQL = "SELECT     distinct  convert(int,j2.value) as ID, isnull(j3.value,j.value) as [Нэр],convert(nvarchar( 200),j4.value) as Улсын,1 as bChecked,100 as [Улсын Sort],u.bEdit,u.bConfirm,u.is_for_action,u.is_not_store_product from dwh_attribute_value j  left join dwh_attribute_value j2   on    j2.dim_object_id=j.dim_object_id and j2.current=1  and j2.dimension_id =3681 left join uUserWhs u on u.UserID=" + FormPlugin.UserID.ToString() + " and u.WhsID=j2.value left join dwh_attribute_value j3   on    j3.dim_object_id=j.dim_object_id and j3.current=1  and j3.dimension_id =3682 left join dwh_attribute_value j4   on    j4.dim_object_id=j.dim_object_id and j4.current=1  and j4.dimension_id =3707 where j.dimension_id=3688 and j.current=1 and exists(select 1 from uUserWhs where UserID=" + FormPlugin.UserID.ToString() + " and WhsID=j2.value ) ";
 			}
 			else
 			{
 				// The warehouse list is filtered to the current user's rows in VSteWhs2.
-				this.bteFromWH._sSQL = "SELECT distinct     WhsID as ID, WhsCode as Дугаар,WhsName as Нэр,Choose1 as Улсын,bChecked from VSteWhs2 where UserID=" + FormPlugin.UserID.ToString() + "  ";
+				this.bteFromWH._sSQL = "SELECT distinct     WhsID as ID, WhsCode as Дугаар,WhsName as Нэр,Choose1 as Улсын,bChecked,bEdit,bConfirm,is_for_action,is_not_store_product from VSteWhs2 where UserID=" + FormPlugin.UserID.ToString() + "  ";
 			}
 			this.bteFromWH._sViewValue = "ID;Нэр";
 			// The warehouse picker's topmost event clears this window's TopMost.
@@ -168,7 +168,7 @@ namespace Sto_Move_Butsaalt
 			}
 			FormPlugin.DBRes.AddParam(new SqlParameter("UserID", SqlDbType.Int)).Value = FormPlugin.UserID;
 			FormPlugin.DBRes.AddParam(new SqlParameter("user_id", SqlDbType.Int)).Value = this.bteFromWH._choosed_id;
-			FormPlugin.DBRes.Fill(this.ds, "sSto_MoveButsaalt_Select", this.tMainTable);
+			FormPlugin.DBRes.Fill(this.ds, "sSto_MoveButsaalt_Select", this.tMainTable, CommandType.StoredProcedure);
 			this.gridLines.DataSource = this.ds.Tables[this.tMainTable];
 			if (focusedRowHandle > -1)
 			{
@@ -210,7 +210,7 @@ namespace Sto_Move_Butsaalt
 			this.systemDate = System.DateTime.Now;
 			if (paramList != null && paramList.Length > 0)
 			{
-				this.full_id = paramList[0].ToString();
+				this.full_id = System.Convert.ToString(paramList[0]);
 				resultList = new object[2];
 				resultList[0] = -1;
 				resultList[1] = false;
@@ -285,7 +285,7 @@ namespace Sto_Move_Butsaalt
 			else
 			{
 				this.Text = "Шилжилт орлогод буцаах засах";
-				FormPlugin.DBRes.Fill(this.ds, "SELECT     Дугаар,Огноо,Тайлбар,UserID from VSto_MoveButsaalt where full_id='" + this.full_id.Replace("'", "''") + "' ", "VSto_MoveButsaalt");
+				FormPlugin.DBRes.Fill(this.ds, "SELECT     Дугаар,Огноо,Тайлбар,UserID,PartnerID,Улсын,user_id,CreatedUserID,[Баталгаажсан төлөв] from VSto_MoveButsaalt where full_id='" + this.full_id.Replace("'", "''") + "' ", "VSto_MoveButsaalt");
 				// An existing full_id must have a header row. An empty result throws here.
 				DataRow dataRow = this.ds.Tables["VSto_MoveButsaalt"].Rows[0];
 				this.txtNumber.EditValue = dataRow["Дугаар"];
@@ -304,7 +304,7 @@ namespace Sto_Move_Butsaalt
 					{
 						this.bteCountry._choosed_id = System.Convert.ToInt32(dataRow["Улсын"]);
 					}
-					DataRow[] array2 = this.bteFromWH.ds.Tables[0].Select("full_id='" + dataRow["user_id"].ToString() + "'");
+					DataRow[] array2 = this.bteFromWH.ds.Tables[0].Select("ID=" + dataRow["user_id"].ToString());
 					int warehouseCountry = -1;
 					if (array2.Length > 0 && !FormPlugin.NULL.Contains(array2[0]["Улсын"]))
 					{
@@ -665,6 +665,7 @@ namespace Sto_Move_Butsaalt
 			SqlCommand sqlCommand = new SqlCommand(string.Empty, base.Conn);
 			sqlCommand.Transaction = transaction;
 			sqlCommand.CommandText = "sSto_Move_Butsaalt_Confirm1";
+			sqlCommand.CommandType = CommandType.StoredProcedure;
 			sqlCommand.Parameters.Add("full_id", SqlDbType.NVarChar, 200).Value = this.full_id;
 			sqlCommand.Parameters.Add("UserID", SqlDbType.Int).Value = FormPlugin.UserID;
 			try
@@ -704,6 +705,7 @@ namespace Sto_Move_Butsaalt
 				transaction = base.Conn.BeginTransaction();
 			}
 			SqlCommand sqlCommand = new SqlCommand("sSto_Move_Butsaalt_UnConfirm1", base.Conn);
+			sqlCommand.CommandType = CommandType.StoredProcedure;
 			sqlCommand.Transaction = transaction;
 			sqlCommand.Parameters.Add("full_id", SqlDbType.NVarChar, 200).Value = this.full_id;
 			sqlCommand.Parameters.Add("UserID", SqlDbType.Int).Value = FormPlugin.UserID;
@@ -759,6 +761,7 @@ namespace Sto_Move_Butsaalt
 			manageLine.parent_form = this;
 			manageLine.move_date = this.deDate.DateTime;
 			manageLine.CreatedUserID = this.CreatedUserID;
+			manageLine.is_can_repair_others = base.is_can_repair_others;
 			manageLine.ShowDialog();
 			manageLine.Dispose();
 		}

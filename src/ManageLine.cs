@@ -1229,7 +1229,7 @@ namespace Sto_Move_Butsaalt
 			this.bteProductCode._sSQL = string.Empty;
 			this.bteProductCode._sViewValue = string.Empty;
 			this.bteProductCode._user_id = -1;
-			this.bteProductCode.IsForBarcode = false;
+			this.bteProductCode.IsForBarcode = true;
 			this.bteProductCode.Location = new System.Drawing.Point(125, 34);
 			this.bteProductCode.Name = "_btn0";
 			this.bteProductCode.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
