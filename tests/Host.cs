@@ -23,7 +23,9 @@ namespace Tests
 {
 	public static class Host
 	{
-		public const string Connection = "Data Source=127.0.0.1,14330;Initial Catalog=butsaalt;User ID=sa;Password=sa;Encrypt=false;Pooling=false";
+		// Each test process has a database of its own, so that two runs never reset each other's data.
+		private static readonly string database = "butsaalt_t" + Process.GetCurrentProcess().Id;
+		public static readonly string Connection = "Data Source=127.0.0.1,14330;Initial Catalog=" + database + ";User ID=sa;Password=sa;Encrypt=false;Pooling=false";
 		public static readonly List<string> Messages = new List<string>();
 		private static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		private static readonly HashSet<Form> seen = new HashSet<Form>();
@@ -44,7 +46,7 @@ namespace Tests
 			{
 				dir = Path.GetDirectoryName(dir);
 			}
-			Process reset = Process.Start(new ProcessStartInfo("bash", Path.Combine(dir, "stubs/SqlServer/start.sh")) { UseShellExecute = false, RedirectStandardOutput = true });
+			Process reset = Process.Start(new ProcessStartInfo("bash", Path.Combine(dir, "stubs/SqlServer/start.sh") + " " + database) { UseShellExecute = false, RedirectStandardOutput = true });
 			reset.StandardOutput.ReadToEnd();
 			reset.WaitForExit();
 			Messages.Clear();

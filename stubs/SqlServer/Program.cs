@@ -59,9 +59,6 @@ class Session
 	{
 		try
 		{
-			db.Open();
-			var off = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now);
-			new NpgsqlCommand("SET DateStyle='ISO, MDY'; SET TIME ZONE INTERVAL '" + (off < TimeSpan.Zero ? "-" : "+") + off.ToString(@"hh\:mm") + "' HOUR TO MINUTE", db).ExecuteNonQuery();
 			for (byte[] msg; (msg = Read(out int type)) != null; Flush())
 			{
 				if (type == 0x12)
@@ -173,6 +170,12 @@ class Session
 	void Login(byte[] msg)
 	{
 		packetSize = BitConverter.ToInt32(msg, 8);
+		string catalog = Encoding.Unicode.GetString(msg, BitConverter.ToUInt16(msg, 68), 2 * BitConverter.ToUInt16(msg, 70));
+		if (catalog != "")
+			db.ConnectionString = new NpgsqlConnectionStringBuilder(db.ConnectionString) { Database = catalog }.ToString();
+		db.Open();
+		var off = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now);
+		new NpgsqlCommand("SET DateStyle='ISO, MDY'; SET TIME ZONE INTERVAL '" + (off < TimeSpan.Zero ? "-" : "+") + off.ToString(@"hh\:mm") + "' HOUR TO MINUTE", db).ExecuteNonQuery();
 		Env(1, BV(db.Database), BV("master"));
 		Env(7, [5, .. Collation], [0]);
 		Env(4, BV(packetSize.ToString()), BV("4096"));

@@ -1,8 +1,9 @@
 #!/bin/bash
-# Starts the stand-in for SQL Server: PostgreSQL with a fresh butsaalt database (db/schema.sql, then sample.sql) and the TDS listener.
+# Starts the stand-in for SQL Server: PostgreSQL with a fresh database (db/schema.sql, then sample.sql; named by the
+# first argument, butsaalt when none) and the TDS listener, which opens the database that a login names.
 set -e
 PORT=14330
-DB=butsaalt
+DB=${1:-butsaalt}
 PASSWORD=postgres
 HERE="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
 ROOT="$HERE/../.."
