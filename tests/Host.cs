@@ -110,7 +110,8 @@ namespace Tests
 						form.DialogResult = DialogResult.Cancel;
 						continue;
 					}
-					answers.Dequeue()(form);
+					Action<Form> answer = answers.Dequeue();
+					form.BeginInvoke((Action)(() => answer(form)));
 				}
 			}
 		}

@@ -51,7 +51,7 @@ class Session
 	{
 		client = c;
 		net = c.GetStream();
-		db = new NpgsqlConnection(cs);
+		db = new NpgsqlConnection(cs + ";Pooling=false");
 		w = new BinaryWriter(buf);
 	}
 
