@@ -330,7 +330,7 @@ namespace Sto_Move_Butsaalt
 					decimal num3 = 0;
 					foreach (DataRow dr in parent_form.ds.Tables[parent_form.tMainTable].Rows)
 					{
-						if (dr["barcode"].ToString().Trim() == bteProductName._GetColumnValue("barcode").ToString().Trim()
+						if (dr["barcode"].ToString().Trim() == Convert.ToString(bteProductName._GetColumnValue("barcode")).Trim()
 							&& Convert.ToInt32(dr["id"]) != this.i_ID
 						)
 						{
@@ -356,7 +356,7 @@ namespace Sto_Move_Butsaalt
 						if (!NULL.Contains(dr["days_left"])) { rowDays = Convert.ToDecimal(dr["days_left"]); }
 						if (!NULL.Contains(luePriceUnit.GetColumnValue("days_left"))) { selectedDays = Convert.ToDecimal(luePriceUnit.GetColumnValue("days_left")); }
 
-						if (dr["barcode"].ToString().Trim() == bteProductName._GetColumnValue("barcode").ToString().Trim()
+						if (dr["barcode"].ToString().Trim() == Convert.ToString(bteProductName._GetColumnValue("barcode")).Trim()
 							&& dr["earn_information_num"].ToString().Trim() == tbSeriesNum.EditValue.ToString().Trim()
 							&& Math.Round(rowDays, 2) == Math.Round(selectedDays, 2)
 							&& Convert.ToInt32(dr["id"]) != this.i_ID
