@@ -110,8 +110,8 @@ namespace Sto_Move_Butsaalt
 		}
 		private string GetSelectedText(DevExpress.XtraGrid.Views.Grid.GridView view)
 		{
-			string rowSeparator = "";
-			string cellSeparator = "";
+			string rowSeparator = "\r\n";
+			string cellSeparator = "\t";
 			string result = string.Empty;
 			for (int i = 0; i < view.SelectedRowsCount; i++)
 			{
@@ -119,8 +119,6 @@ namespace Sto_Move_Butsaalt
 				string rowText = string.Empty;
 				foreach (GridColumn column in view.GetSelectedCells(rowHandle))
 				{
-					// Both separators are empty, so the cells of one row and the rows themselves
-					// are joined with nothing between them. Cells "A" and "B" copy as "AB".
 					rowText = rowText + ((rowText != string.Empty) ? cellSeparator : string.Empty) + view.GetRowCellDisplayText(rowHandle, column);
 				}
 				result = result + ((result != string.Empty) ? rowSeparator : string.Empty) + rowText;
@@ -491,10 +489,8 @@ namespace Sto_Move_Butsaalt
 			{
 				text += "\n- Агуулах сонгоогүй байна.";
 			}
-			// Future-date rule: Days truncates, so only a gap of a full day or more fails. With
-			// now at 10:00, tomorrow 00:00 is 14 hours ahead, Days = 0, and it passes; the day
-			// after tomorrow gives Days = 1 and is rejected.
-			if ((this.deDate.DateTime - System.DateTime.Now).Days > 0)
+			// Future-date rule: any day after today is rejected; today passes at any hour.
+			if ((this.deDate.DateTime.Date - System.DateTime.Today).Days > 0)
 			{
 				text += "\n- Систем дээрх өнөөдрөөс хойшоо огноо сонгох, өөрчлөх боломжгүй. Та эхлээд өөрийн компьютер дээрх систем огноог өөрчлөнө үү?";
 			}

@@ -354,7 +354,7 @@ namespace Sto_Move_Butsaalt
 						decimal rowDays = 0;
 						decimal selectedDays = 0;
 						if (!NULL.Contains(dr["days_left"])) { rowDays = Convert.ToDecimal(dr["days_left"]); }
-						if (!NULL.Contains(luePriceUnit.GetColumnValue("days_left"))) { selectedDays = Convert.ToDecimal(luePriceUnit.GetColumnValue("days_left")); }
+						if (!NULL.Contains(calcDaysLeft.EditValue)) { selectedDays = Convert.ToDecimal(calcDaysLeft.EditValue); }
 
 						if (dr["barcode"].ToString().Trim() == Convert.ToString(bteProductName._GetColumnValue("barcode")).Trim()
 							&& dr["earn_information_num"].ToString().Trim() == tbSeriesNum.EditValue.ToString().Trim()
@@ -484,24 +484,6 @@ namespace Sto_Move_Butsaalt
 					parent_form.LoadTable();
 					SetFocusNewRow_OnGrid((GridView)parent_form.gvGridLines, parent_form.ds.Tables[parent_form.tMainTable], i_ID, "id");
 					parent_form.IsDBChanged = true;
-				}
-
-
-				// The cached balance in both lookups is lowered by the saved quantity, so the next
-				// line entered in this dialog is checked against what remains. Example: unit_value
-				// 10 and a save of 3 leave 7 in both lookup rows.
-				if (!isNotStoreProduct)
-				{
-					decimal num2 = 0; if (!NULL.Contains(bteProductName._GetColumnValue("unit_value"))) { num2 = Convert.ToDecimal(bteProductName._GetColumnValue("unit_value")); }
-
-					DataRow[] rowsArray = bteProductName.ds.Tables[0].Select("id=" + bteProductName._choosed_id.ToString());
-
-					if (rowsArray.Length != 0) { rowsArray[0]["unit_value"] = num2 - calcQuantity.Value; }
-
-
-					DataRow[] drar = bteProductCode.ds.Tables[0].Select("id=" + bteProductCode._choosed_id.ToString());
-
-					if (drar.Length != 0) { drar[0]["unit_value"] = num2 - calcQuantity.Value; }
 				}
 
 				// After saving a new line the dialog stays open for the next entry: i_ID goes back
@@ -942,6 +924,7 @@ namespace Sto_Move_Butsaalt
             else
             {
                 dr[0]["revenue"] = price;
+                calcPriceUnitAmount.Value = price * calcQuantity.Value;
             }
 
             luePriceUnit.EditValue = -1;

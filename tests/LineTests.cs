@@ -155,6 +155,12 @@ namespace Tests
 					Host.Type(E<CalcEdit>(l, "calcQuantity"), "4");
 					Assert.Equal(4 * 2500m, E<CalcEdit>(l, "calcAmount").Value);
 					Assert.Equal(4 * 3000m, E<CalcEdit>(l, "calcPriceUnitAmount").Value);
+					foreach (decimal hand in new[] { 1500m, 1600m })
+					{
+						Host.Answer(f => { ((FSetPriceUnit)f).tbPriceUnit.Value = hand; Ok(f); });
+						Host.Click(E<SimpleButton>(l, "btnSetPriceUnit"));
+						Assert.Equal(4 * hand, E<CalcEdit>(l, "calcPriceUnitAmount").Value);
+					}
 				});
 			});
 		}
@@ -197,7 +203,9 @@ namespace Tests
 				{
 					Find(l, "8650001000011");
 					Save(l, "40.01", "'Гурил 1-р зэрэг': недостаточно остатка. Доступно: 40.00\r\n");
-					Save(l, "40.004", null);
+					Save(l, "30", null);
+					Save(l, "10.01", "'Гурил 1-р зэрэг': недостаточно остатка. Доступно: 10.00\r\n");
+					Save(l, "10.004", null);
 				});
 				manage.gvGridLines.FocusedRowHandle = 0;
 				Line(manage, null, l => Save(l, "60", null));
@@ -209,7 +217,7 @@ namespace Tests
 					Find(l, "8650001000011");
 					Save(l, "1000", null);
 				});
-				Assert.Equal("60,40.004,1000", Rows("SELECT convert(float, quantity) FROM move_product_line ORDER BY id"));
+				Assert.Equal("60,30,10.004,1000", Rows("SELECT convert(float, quantity) FROM move_product_line ORDER BY id"));
 			});
 		}
 
@@ -227,13 +235,16 @@ namespace Tests
 					Save(l, "1", "'Цай ногоон', серия 'T-2601': недостаточно остатка. Доступно: 0.00\r\n");
 					Series(l);
 					Save(l, "21", "'Цай ногоон', серия 'T-2601': недостаточно остатка. Доступно: 20.00\r\n");
-					Save(l, "20", null);
+					Save(l, "10", null);
+					Series(l);
+					Save(l, "11", "'Цай ногоон', серия 'T-2601': недостаточно остатка. Доступно: 10.00\r\n");
+					Save(l, "10", null);
 					Find(l, "8650001000059");
 					Series(l);
 					Save(l, "2", "Серийный номер не указан. Продолжить?", DialogResult.No);
 					Save(l, "2", "Серийный номер не указан. Продолжить?", DialogResult.Yes);
 				});
-				Assert.Equal("8650001000042 20 T-2601,8650001000059 2 ", Rows("SELECT barcode, quantity, coalesce(earn_information_num, '') FROM move_product_line ORDER BY id"));
+				Assert.Equal("8650001000042 10 T-2601,8650001000042 10 T-2601,8650001000059 2 ", Rows("SELECT barcode, quantity, coalesce(earn_information_num, '') FROM move_product_line ORDER BY id"));
 			});
 		}
 

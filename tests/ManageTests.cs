@@ -107,13 +107,13 @@ namespace Tests
 				Host.Click(Host.Get<Control>(manage, "btnSave"));
 				Assert.Equal("\n- Огноо хоосон байна.\n- Агуулах сонгоогүй байна.\n- Улс сонгоогүй байна.", Host.Messages.Single());
 				Pick(manage.bteFromWH, "Төв агуулах");
-				Host.Type(manage.deDate, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"));
+				Host.Type(manage.deDate, DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"));
 				Host.Reply(DialogResult.OK);
 				Host.Click(Host.Get<Control>(manage, "btnSave"));
 				Assert.StartsWith("\n- Систем дээрх өнөөдрөөс хойшоо огноо", Host.Messages[1]);
 				Assert.Equal(string.Empty, manage.full_id);
 				Assert.Equal(0, Host.Query("SELECT * FROM tSto_MoveButsaalt_Transaction").Rows.Count);
-				Host.Type(manage.deDate, DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"));
+				manage.deDate.DateTime = DateTime.Today.AddMinutes(1439);
 				Host.Click(Host.Get<Control>(manage, "btnSave"));
 				Assert.Equal(DialogResult.OK, manage.DialogResult);
 				Assert.Equal(1, Host.Query("SELECT * FROM tSto_MoveButsaalt_Transaction WHERE MainUserID=1").Rows.Count);
@@ -342,7 +342,7 @@ namespace Tests
 				inner[name, 1].Selected = true;
 				inner[name - 1, 1].Selected = true;
 				Host.Key(grid, Keys.Control | Keys.C);
-				Assert.Equal("Гурил 1-р зэрэг" + inner[name - 1, 1].FormattedValue + "Элсэн чихэр", Clipboard.GetText());
+				Assert.Equal("Гурил 1-р зэрэг\r\n" + inner[name - 1, 1].FormattedValue + "\tЭлсэн чихэр", Clipboard.GetText());
 			});
 		}
 
