@@ -19,7 +19,6 @@ namespace Example
 			FormPlugin.DefaultSettings.is_OF_DB = bool.Parse(settings["is_OF_DB"]);
 			FormPlugin.DefaultSettings.active_warehouse_id = int.Parse(settings["active_warehouse_id"]);
 			FormPlugin.DefaultSettings.is_only_import_price_from_0 = bool.Parse(settings["is_only_import_price_from_0"]);
-			FormPlugin.DefaultSettings.export_folder = settings["export_folder"];
 			FormPlugin.DBRes = new DBRes(conn);
 			Manage manage = new Manage();
 			manage.paramList = paramList;

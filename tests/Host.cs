@@ -1,5 +1,6 @@
 // Test host: resets the sample database, opens Manage as example/ does on a UI thread of its own, and plays the user:
-// it clicks, types and presses keys in the real controls and answers each modal window in turn.
+// it clicks, types and presses keys in the real controls and answers each modal window in turn; a window that no
+// answer awaits is cancelled and fails the test.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -27,6 +28,7 @@ namespace Tests
 		private static readonly string database = "butsaalt_t" + Process.GetCurrentProcess().Id;
 		public static readonly string Connection = "Data Source=127.0.0.1,14330;Initial Catalog=" + database + ";User ID=sa;Password=sa;Encrypt=false;Pooling=false";
 		public static readonly List<string> Messages = new List<string>();
+		private static readonly List<string> unexpected = new List<string>();
 		private static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		private static readonly HashSet<Form> seen = new HashSet<Form>();
 		private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -34,7 +36,7 @@ namespace Tests
 		public static NameValueCollection Settings(bool ofDb)
 		{
 			return new NameValueCollection { { "ConnectionString", Connection }, { "UserID", "1" }, { "is_OF_DB", ofDb.ToString() },
-				{ "active_warehouse_id", "1" }, { "is_only_import_price_from_0", "true" }, { "export_folder", Path.GetTempPath() },
+				{ "active_warehouse_id", "1" }, { "is_only_import_price_from_0", "true" },
 				{ "isEditable", "true" }, { "is_can_see_cost", "true" }, { "is_can_repair_others", "false" }, { "isBatlah", "true" } };
 		}
 
@@ -50,6 +52,7 @@ namespace Tests
 			reset.StandardOutput.ReadToEnd();
 			reset.WaitForExit();
 			Messages.Clear();
+			unexpected.Clear();
 			answers.Clear();
 			Exception error = null;
 			Thread thread = new Thread(() =>
@@ -79,6 +82,7 @@ namespace Tests
 				ExceptionDispatchInfo.Capture(error).Throw();
 			}
 			Assert.Empty(answers);
+			Assert.Empty(unexpected);
 		}
 
 		public static Manage Open(NameValueCollection settings, params object[] paramList)
@@ -106,6 +110,7 @@ namespace Tests
 				{
 					if (answers.Count == 0)
 					{
+						unexpected.Add(Text(form));
 						Messages.Add("unexpected window: " + Text(form));
 						form.DialogResult = DialogResult.Cancel;
 						continue;

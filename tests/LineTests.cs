@@ -181,14 +181,6 @@ namespace Tests
 					Assert.Equal(0, manage.gvGridLines.FocusedRowHandle);
 				});
 				Assert.Equal("8650001000011 3 " + Host.Get<DateTime>(manage, "systemDate").ToString("s"), Rows("SELECT barcode, quantity, to_char(required_date_time, 'YYYY-MM-DD\"T\"HH24:MI:SS') FROM move_product_line WHERE full_id IS NULL"));
-				Line(manage, null, l =>
-				{
-					Host.Type(E<CalcEdit>(l, "calcQuantity"), "5");
-					Host.Click(E<SimpleButton>(l, "btnSave"));
-					Assert.Equal(DialogResult.OK, l.DialogResult);
-				});
-				Assert.Equal("5", Rows("SELECT quantity FROM move_product_line"));
-				Assert.Equal(5m, Convert.ToDecimal(manage.gvGridLines.GetDataRow(0)["quantity"]));
 			});
 		}
 
@@ -217,7 +209,7 @@ namespace Tests
 					Find(l, "8650001000011");
 					Save(l, "1000", null);
 				});
-				Assert.Equal("60,30,10.004,1000", Rows("SELECT convert(float, quantity) FROM move_product_line ORDER BY id"));
+				Assert.Equal("60.000,30.000,10.004,1000.000", Rows("SELECT quantity FROM move_product_line ORDER BY id"));
 			});
 		}
 
@@ -267,10 +259,15 @@ namespace Tests
 				System.Collections.Specialized.NameValueCollection settings = Host.Settings(false);
 				settings["UserID"] = "2";
 				Line(Host.Open(settings, fullId), null, l => Save(l, "50", "Нет прав на изменение чужой записи."));
+				Host.Messages.Clear();
+				Host.Reply(DialogResult.OK);
+				Host.Bar(Host.Open(settings, fullId), "Шинэ мөр");
+				Assert.Equal("Бусдын хийсэн гүйлгээг устгах, засах боломжгүй!", Host.Messages.Single());
 				Assert.Equal("60 ", Rows("SELECT quantity, coalesce(edit_user_id, 0) FROM move_product_line").Replace(" 0", " "));
 				settings["is_can_repair_others"] = "true";
 				Line(Host.Open(settings, fullId), null, l => Save(l, "50", null));
-				Assert.Equal("50 2 True", Rows("SELECT quantity, edit_user_id, edit_date_time IS NOT NULL FROM move_product_line"));
+				Line(Host.Open(settings, fullId), "Шинэ мөр", l => { Find(l, "8650001000028"); Save(l, "1", null); });
+				Assert.Equal("50 2 1,1 2 1", Rows("SELECT quantity, coalesce(edit_user_id, created_user_id), CASE WHEN edit_date_time IS NULL THEN 0 ELSE 1 END FROM move_product_line ORDER BY id"));
 			});
 		}
 

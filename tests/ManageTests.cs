@@ -274,9 +274,12 @@ namespace Tests
 				settings["is_can_see_cost"] = "false";
 				Manage manage = Host.Open(settings, Seed(1, 1, 0, "8650001000011"));
 				GridControl grid = Host.Get<GridControl>(manage, "gridLines");
-				Host.Key(manage, Keys.F2);
-				Host.DoubleClickRow(grid, 0);
-				Host.Get<ToolStripMenuItem>(manage, "menuEdit").PerformClick();
+				foreach (Action step in new Action[] { () => Host.Key(manage, Keys.F2), () => Host.DoubleClickRow(grid, 0), () => Host.Get<ToolStripMenuItem>(manage, "menuEdit").PerformClick() })
+				{
+					step();
+					Host.Pump();
+					Assert.Empty(Host.Messages);
+				}
 				bool editable = true;
 				Host.Answer(form => { editable = Host.Get<Control>(form, "btnSave").Enabled; form.DialogResult = DialogResult.Cancel; });
 				Host.Key(grid, Keys.Return);
@@ -354,7 +357,7 @@ namespace Tests
 				Manage manage = Host.Open(Host.Settings(false));
 				Host.Answer(form =>
 				{
-					Host.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "view").FocusedRowHandle = 2;
+					Host.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "view").FocusedRowHandle = 1;
 					Host.Click(form.Controls.OfType<Button>().First(b => b.Text == "OK"));
 				});
 				Press(manage.lueToPartner, ButtonPredefines.Ellipsis);

@@ -10,12 +10,12 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-	public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
-	public enum BarItemLinkAlignment { Default, Left, Right }
-	public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-	public enum BarMdiMenuMergeStyle { Always, WhenChildActivated, OnlyWhenChildMaximized, Never }
+	public enum BarItemPaintStyle { CaptionGlyph }
+	public enum BarItemLinkAlignment { Default, Right }
+	public enum BarDockStyle { Top }
+	public enum BarMdiMenuMergeStyle { Never }
 	public class BarShortcut { public BarShortcut(Keys key) { Key = key; } public Keys Key { get; } }
-	public class ItemClickEventArgs : EventArgs { public ItemClickEventArgs(BarItem item) { Item = item; } public BarItem Item { get; } }
+	public class ItemClickEventArgs : EventArgs { }
 	public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 	public class BarItem
 	{
@@ -30,7 +30,7 @@ namespace DevExpress.XtraBars
 		public BarItemLinkAlignment Alignment { get; set; }
 		public bool Enabled { get { return enabled; } set { enabled = value; if (Button != null) Button.Enabled = value; } }
 		public event ItemClickEventHandler ItemClick;
-		internal void PerformClick() { if (enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this)); }
+		internal void PerformClick() { if (enabled) ItemClick?.Invoke(this, new ItemClickEventArgs()); }
 	}
 	public class BarButtonItem : BarItem { }
 	public class LinkPersistInfo { public LinkPersistInfo(BarItem item) { Item = item; } public BarItem Item { get; } }

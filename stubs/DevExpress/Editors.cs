@@ -17,10 +17,10 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Controls
 {
-	public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+	public enum BorderStyles { NoBorder, Flat }
 	public enum ButtonPredefines { Ellipsis, Close, Combo, Delete }
 	public enum ShowDropDown { SingleClick, DoubleClick, Never }
-	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+	public enum TextEditStyles { Standard, DisableTextEditor }
 	public class EditorButton
 	{
 		public EditorButton() : this(ButtonPredefines.Ellipsis) { }
@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-	public enum MaskType { None, DateTime, Numeric, RegEx }
+	public enum MaskType { RegEx }
 	public class MaskProperties { public MaskType MaskType { get; set; } public string EditMask { get; set; } public bool UseMaskAsDisplayFormat { get; set; } }
 }
 
@@ -161,7 +161,6 @@ namespace DevExpress.XtraEditors
 		public new bool TabStop { get { return box.TabStop; } set { box.TabStop = value; } }
 		public void SelectAll() { box.SelectAll(); }
 		public new void Select() { box.Select(); }
-		public new bool Focus() { return box.Focus(); }
 		protected override void OnGotFocus(EventArgs e) { box.Focus(); }
 
 		internal void SetValue(object v, bool show)
@@ -324,6 +323,16 @@ namespace DevExpress.XtraEditors
 			{
 				if (IsPopupOpen) Pick(popup.CurrentCell?.RowIndex ?? -1); else MatchTyped();
 			}
+		}
+		// Escape closes an open list only, also when its "▼" button holds the focus; else it stays the form's Cancel.
+		protected override bool ProcessDialogKey(Keys keyData)
+		{
+			if (IsPopupOpen && keyData == Keys.Escape)
+			{
+				ClosePopup();
+				return true;
+			}
+			return base.ProcessDialogKey(keyData);
 		}
 		protected override void OnLeave(EventArgs e)
 		{

@@ -213,7 +213,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public class GridHitInfo { public bool InRow { get; internal set; } public int RowHandle { get; internal set; } }
+	public class GridHitInfo { public bool InRow { get; internal set; } }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
@@ -291,7 +291,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			InnerGrid g = Inner;
 			DataGridView.HitTestInfo h = g.HitTest(pt.X - g.Left, pt.Y - g.Top);
 			bool inRow = h.RowIndex >= 0 && (h.Type == DataGridViewHitTestType.Cell || h.Type == DataGridViewHitTestType.RowHeader);
-			return new GridHitInfo { InRow = inRow, RowHandle = inRow ? h.RowIndex : int.MinValue };
+			return new GridHitInfo { InRow = inRow };
 		}
 
 		internal void SetData()

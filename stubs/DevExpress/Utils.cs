@@ -5,11 +5,11 @@ using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
-	public enum FormatType { None, Numeric, DateTime, Custom }
-	public enum HorzAlignment { Default, Near, Center, Far }
-	public enum WordWrap { Default, NoWrap, Wrap }
-	public class KeyShortcut { public KeyShortcut(Keys key) { Key = key; } public Keys Key { get; } }
-	public class AppearanceOptions { public bool UseTextOptions { get; set; } public bool UseBackColor { get; set; } public bool UseForeColor { get; set; } public bool UseFont { get; set; } }
+	public enum FormatType { None, Numeric, DateTime }
+	public enum HorzAlignment { Default, Center, Far }
+	public enum WordWrap { Wrap }
+	public class KeyShortcut { public KeyShortcut(Keys key) { } }
+	public class AppearanceOptions { public bool UseTextOptions { get; set; } public bool UseBackColor { get; set; } public bool UseFont { get; set; } }
 	public class TextOptions { public HorzAlignment HAlignment { get; set; } public WordWrap WordWrap { get; set; } }
 	public class AppearanceObject
 	{
@@ -41,5 +41,5 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.Data
 {
-	public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+	public enum SummaryItemType { Sum, Count }
 }

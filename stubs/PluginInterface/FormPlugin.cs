@@ -18,7 +18,6 @@ namespace PluginInterface
 		public bool is_OF_DB;
 		public int active_warehouse_id = -1;
 		public bool is_only_import_price_from_0;
-		public string export_folder = Path.GetTempPath();
 	}
 
 	public class FormPlugin : Form
@@ -80,7 +79,7 @@ namespace PluginInterface
 				}
 				text.AppendLine(string.Join(",", cells));
 			}
-			string path = Path.Combine(DefaultSettings.export_folder, title + " " + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".csv");
+			string path = Path.Combine(Path.GetTempPath(), title + " " + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".csv");
 			File.WriteAllText(path, text.ToString(), new UTF8Encoding(true));
 			MessageBox.Show(path, title);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the host's partner chooser module Sto_Customer_Choose (the host program is not rebuilt): a list of the
-// active partners of tPartner to pick from. paramList = [partner id, user id]; OK gives resultList = [chosen ID, false].
+// active partners of tPartner that the document offers (types 2 and 3) to pick from. paramList = [partner id, user id]; OK gives resultList = [chosen ID, false].
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -32,7 +32,7 @@ namespace PluginInterface
 			CancelButton = cancel;
 			Load += delegate
 			{
-				DBRes.Fill(ds, "select ID, Код, Нэр from tPartner where bChecked=1 order by Нэр", "tPartner");
+				DBRes.Fill(ds, "select ID, Код, Нэр from tPartner where bChecked=1 and Type in (2,3) order by Нэр", "tPartner");
 				grid.DataSource = ds.Tables["tPartner"];
 				if (paramList != null && paramList.Length > 0 && !NULL.Contains(paramList[0]))
 				{

@@ -71,8 +71,6 @@ class Session
 					Rpc(msg);
 				else if (type == 0x0E)
 					Transaction(msg);
-				else if (type == 0x06)
-					Done(0xFD, 0x20, 0);
 			}
 		}
 		catch (Exception e)
@@ -248,24 +246,11 @@ class Session
 		switch (t)
 		{
 			case 0x26:
-				int max = r.ReadByte();
-				var k = max == 8 ? NpgsqlDbType.Bigint : max == 4 ? NpgsqlDbType.Integer : NpgsqlDbType.Smallint;
-				if ((len = r.ReadByte()) == 0)
-					return (k, DBNull.Value);
-				var b = r.ReadBytes(len);
-				return (k, len == 8 ? BitConverter.ToInt64(b) : len == 4 ? BitConverter.ToInt32(b) : len == 2 ? BitConverter.ToInt16(b) : (short)b[0]);
-			case 0x68:
 				r.ReadByte();
-				return (NpgsqlDbType.Boolean, r.ReadByte() == 0 ? DBNull.Value : r.ReadByte() != 0);
-			case 0x6D:
-				r.ReadByte();
-				len = r.ReadByte();
-				return (NpgsqlDbType.Double, len == 0 ? DBNull.Value : len == 4 ? (double)r.ReadSingle() : r.ReadDouble());
+				return (NpgsqlDbType.Integer, r.ReadByte() == 0 ? DBNull.Value : r.ReadInt32());
 			case 0x6F:
 				r.ReadByte();
-				len = r.ReadByte();
-				return (NpgsqlDbType.Timestamp, len == 0 ? DBNull.Value : len == 4 ? Base.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16()) : Base.AddDays(r.ReadInt32()).AddMilliseconds(Math.Round(r.ReadUInt32() / 0.3)));
-			case 0x6A:
+				return (NpgsqlDbType.Timestamp, r.ReadByte() == 0 ? DBNull.Value : Base.AddDays(r.ReadInt32()).AddMilliseconds(Math.Round(r.ReadUInt32() / 0.3)));
 			case 0x6C:
 				r.ReadBytes(2);
 				int scale = r.ReadByte();
@@ -276,25 +261,8 @@ class Session
 				r.ReadBytes(len - 1).CopyTo(m, 0);
 				return (NpgsqlDbType.Numeric, new decimal(BitConverter.ToInt32(m, 0), BitConverter.ToInt32(m, 4), BitConverter.ToInt32(m, 8), neg, (byte)scale));
 			case 0xE7:
-			case 0xEF:
-			case 0xA7:
-			case 0xAF:
-				max = r.ReadUInt16();
-				r.ReadBytes(5);
-				byte[] s = null;
-				if (max == 0xFFFF)
-				{
-					if (r.ReadUInt64() != ulong.MaxValue)
-					{
-						var ms = new MemoryStream();
-						for (int c; (c = r.ReadInt32()) > 0; )
-							ms.Write(r.ReadBytes(c));
-						s = ms.ToArray();
-					}
-				}
-				else if ((len = r.ReadUInt16()) != 0xFFFF)
-					s = r.ReadBytes(len);
-				return (NpgsqlDbType.Text, s == null ? DBNull.Value : (t < 0xE0 ? Encoding.Latin1 : Encoding.Unicode).GetString(s));
+				r.ReadBytes(7);
+				return (NpgsqlDbType.Text, (len = r.ReadUInt16()) == 0xFFFF ? DBNull.Value : Encoding.Unicode.GetString(r.ReadBytes(len)));
 		}
 		throw new NotSupportedException("TDS type 0x" + t.ToString("X2"));
 	}
@@ -373,20 +341,10 @@ class Session
 						size[i] = Math.Max(size[i], Math.Min(18, (int)d.Scale));
 				w.Write(new byte[] { 0x6C, 17, 38, (byte)size[i] });
 			}
-			else if (ft == typeof(DateTime) || ft == typeof(DateOnly))
+			else if (ft == typeof(DateTime))
 			{
 				kind[i] = 'd';
 				w.Write(new byte[] { 0x6F, 8 });
-			}
-			else if (ft == typeof(bool))
-			{
-				kind[i] = 'b';
-				w.Write(new byte[] { 0x68, 1 });
-			}
-			else if (ft == typeof(double) || ft == typeof(float))
-			{
-				kind[i] = 'f';
-				w.Write(new byte[] { 0x6D, 8 });
 			}
 			else
 			{
@@ -429,7 +387,7 @@ class Session
 				w.Write(m);
 				break;
 			case 'd':
-				var t = v is DateOnly o ? o.ToDateTime(TimeOnly.MinValue) : (DateTime)v;
+				var t = (DateTime)v;
 				int days = (t.Date - Base).Days;
 				long ticks = (long)Math.Round(Math.Round(t.TimeOfDay.TotalMilliseconds) * 0.3);
 				if (ticks >= 25920000)
@@ -440,13 +398,6 @@ class Session
 				w.Write((byte)8);
 				w.Write(days);
 				w.Write((uint)ticks);
-				break;
-			case 'b':
-				w.Write(new byte[] { 1, (byte)((bool)v ? 1 : 0) });
-				break;
-			case 'f':
-				w.Write((byte)8);
-				w.Write(Convert.ToDouble(v));
 				break;
 			default:
 				var b = Encoding.Unicode.GetBytes(v as string ?? Convert.ToString(v, CultureInfo.InvariantCulture));

@@ -42,7 +42,7 @@ static class Rewriter
 		if (e.Success)
 			s = "SELECT * FROM " + e.Groups[1].Value + "(" + e.Groups[2].Value + ")";
 		else if (Regex.IsMatch(s, @"^[\w.]+$"))
-			s = Call(s, names);
+			s = "SELECT * FROM " + s + "()";
 		var used = new List<int>();
 		s = Regex.Replace(s, @"@\w+", m =>
 		{

@@ -12,7 +12,6 @@ INSERT INTO uUserWhs VALUES (1, '1', 1, 1, 1, 0), (1, '2', 1, 0, 1, 1), (1, '3',
 INSERT INTO digit VALUES (0), (1), (2);
 INSERT INTO product(barcode, name, unit) VALUES ('8650001000011', 'Гурил 1-р зэрэг', 'кг'), ('8650001000028', 'Элсэн чихэр', 'кг'),
 	('8650001000035', 'Сүү 1л', 'ш'), ('8650001000042', 'Цай ногоон', 'хайрцаг'), ('8650001000059', 'Ургамлын тос', 'ш');
-INSERT INTO product(id, barcode, name, unit) VALUES (3, '4600001000030', 'Сүү 1л', 'ш');
 INSERT INTO prop_group VALUES (1, 'Брэнд'), (2, 'Үйлдвэрлэсэн улс');
 INSERT INTO product_prop VALUES (1, 1, 'Алтан тариа'), (1, 2, 'Монгол'), (3, 1, 'Сүү ХК'), (3, 2, 'Монгол'), (4, 2, 'Хятад');
 INSERT INTO receipt(product_id, warehouse_id, date, quantity, price, revenue, earn_information_num, earn_information_date, days_left, partner_id) VALUES
