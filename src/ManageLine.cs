@@ -924,10 +924,10 @@ namespace Sto_Move_Butsaalt
             else
             {
                 dr[0]["revenue"] = price;
-                calcPriceUnitAmount.Value = price * calcQuantity.Value;
             }
 
             luePriceUnit.EditValue = -1;
+            calcQuantity_EditValueChanged(null, null);
         }
 
 		/// <summary>
