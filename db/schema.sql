@@ -85,18 +85,24 @@ CREATE FUNCTION pr_move_line_manage_butsaalt(id int, num text, barcode text, qua
 	SELECT $8, $2, $3, (SELECT p.id FROM product p WHERE p.barcode=$3), $4, $5, $6, $7, $9, $10, $11, $12, $13, $14, $15 WHERE $1 IS NULL
 	RETURNING id;
 $$;
+-- Result columns whose names pass PostgreSQL's 63-byte limit on identifiers; the listener sends them under full_name.
+CREATE TABLE column_name(name text PRIMARY KEY, full_name text);
+INSERT INTO column_name VALUES ('to_remainder_sum', 'Хүлээгдэж буй агуулахын үлдэгдэл дүн'),
+	('unconfirmed_date', 'Баталгаажуулалт хүчингүй болгосон огноо'), ('unconfirmed_user', 'Баталгаажуулалт хүчингүй болгосон хэрэглэгч');
 -- The lines of a document by full_id, or of an unsaved session by its time and creator, with the balance of warehouse user_id.
 CREATE FUNCTION sSto_MoveButsaalt_Select(full_id text, sysdatetime timestamp, userid int, user_id int)
 RETURNS TABLE(id int, barcode text, quantity numeric, days_left numeric, earn_information_num text, "Мөр дугаар" bigint,
 	"Бараа код" text, "Бараа код2" text, "Нэр" text, "Үнэ" numeric, "Үндсэн нэгж" text, "Баганын шилжилт" numeric,
 	"Баганын шилжилт дүн" numeric, "Агуулахын шилжилт" numeric, "Агуулахын шилжилт дүн" numeric,
 	"Өртөгдөж буй агуулахын үлдэгдэл" numeric, "Өртөгдөж буй агуулсвал" numeric, "Хүлээгдэж буй агуулахын үлдэгдэл" numeric,
-	"Үүсгэсэн огноо" timestamp, "Үүсгэсэн хэрэглэгч" int, "Өөрчлөгдсөн огноо" timestamp, "Өөрчлөгдсөн хэрэглэгч" int,
-	"Баталсан огноо" timestamp, "Баталсан хэрэглэгч" int, "Устгасан огноо" timestamp, "Устгасан хэрэглэгч" int, "Тайлбар" text,
-	"Системийн тайлбар" text, "PropValue1" text, "PropValue2" text) LANGUAGE sql AS $$
+	to_remainder_sum numeric, "Үүсгэсэн огноо" timestamp, "Үүсгэсэн хэрэглэгч" int, "Өөрчлөгдсөн огноо" timestamp,
+	"Өөрчлөгдсөн хэрэглэгч" int, "Баталсан огноо" timestamp, "Баталсан хэрэглэгч" int, "Устгасан огноо" timestamp,
+	"Устгасан хэрэглэгч" int, unconfirmed_date timestamp, unconfirmed_user int, "Тайлбар" text, "Системийн тайлбар" text,
+	"PropValue1" text, "PropValue2" text) LANGUAGE sql AS $$
 	SELECT l.id, l.barcode, l.quantity, l.days_left, l.earn_information_num, row_number() OVER (ORDER BY l.id), p.barcode, l.product_code,
 		p.name, l.real, p.unit, l.quantity, l.quantity*l.real, m.q, m.q*l.real, b.debit, b.debit*b.price, b.debit-l.quantity,
-		l.date, l.created_user_id, l.edit_date_time, l.edit_user_id, h.ConfirmedDateTime, h.ConfirmedUserID, NULL::timestamp, NULL::int,
+		(b.debit-l.quantity)*b.price, l.date, l.created_user_id, l.edit_date_time, l.edit_user_id, h.ConfirmedDateTime, h.ConfirmedUserID,
+		NULL::timestamp, NULL::int, CASE WHEN h.bChecked=3 THEN h.LastUpdatedDateTime END, CASE WHEN h.bChecked=3 THEN h.LastUpdatedUserID END,
 		l.note, concat_ws(' ', l.earn_information_num, to_char(l.earn_information_date, 'YYYY-MM-DD')),
 		(SELECT v.value FROM product_prop v WHERE v.product_id=l.product_id AND v.group_id=1),
 		(SELECT v.value FROM product_prop v WHERE v.product_id=l.product_id AND v.group_id=2)

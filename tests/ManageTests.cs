@@ -177,6 +177,10 @@ namespace Tests
 				Assert.Equal(3, Host.Query("SELECT bChecked FROM tSto_MoveButsaalt_Transaction").Rows[0][0]);
 				Assert.True(manage.IsDBChanged);
 				Assert.Empty(Host.Messages);
+				DevExpress.XtraGrid.Views.BandedGrid.BandedGridView view = Host.Open(Host.Settings(ofDb), id).gvGridLines;
+				Assert.Equal("176,400", view.GetRowCellDisplayText(0, view.Columns["Хүлээгдэж буй агуулахын үлдэгдэл дүн"]));
+				Assert.StartsWith(DateTime.Today.ToShortDateString() + " ", view.GetRowCellDisplayText(0, view.Columns["Баталгаажуулалт хүчингүй болгосон огноо"]));
+				Assert.Equal("1", view.GetRowCellDisplayText(0, view.Columns["Баталгаажуулалт хүчингүй болгосон хэрэглэгч"]));
 			});
 		}
 

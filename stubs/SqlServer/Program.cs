@@ -1,4 +1,5 @@
-// Stand-in for SQL Server: a TDS 7.4 listener on 127.0.0.1 that runs every statement on PostgreSQL through Npgsql.
+// Stand-in for SQL Server: a TDS 7.4 listener on 127.0.0.1 that runs every statement on PostgreSQL through Npgsql;
+// result columns named in the column_name table (db/schema.sql) go out under their full names.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -46,6 +47,7 @@ class Session
 	BinaryWriter w;
 	int packetSize = 4096;
 	long tran;
+	Dictionary<string, string> fullNames = new Dictionary<string, string>();
 
 	public Session(TcpClient c, string cs)
 	{
@@ -174,6 +176,9 @@ class Session
 		db.Open();
 		var off = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now);
 		new NpgsqlCommand("SET DateStyle='ISO, MDY'; SET TIME ZONE INTERVAL '" + (off < TimeSpan.Zero ? "-" : "+") + off.ToString(@"hh\:mm") + "' HOUR TO MINUTE", db).ExecuteNonQuery();
+		using (var rd = new NpgsqlCommand("SELECT name, full_name FROM column_name", db).ExecuteReader())
+			while (rd.Read())
+				fullNames[rd.GetString(0)] = rd.GetString(1);
 		Env(1, BV(db.Database), BV("master"));
 		Env(7, [5, .. Collation], [0]);
 		Env(4, BV(packetSize.ToString()), BV("4096"));
@@ -351,7 +356,7 @@ class Session
 				w.Write(new byte[] { 0xE7, 0x40, 0x1F });
 				w.Write(Collation);
 			}
-			w.Write(BV(rd.GetName(i)));
+			w.Write(BV(fullNames.TryGetValue(rd.GetName(i), out var full) ? full : rd.GetName(i)));
 		}
 		foreach (var a in rows)
 		{
