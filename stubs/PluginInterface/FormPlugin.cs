@@ -91,6 +91,9 @@ namespace PluginInterface
 
 		public static void ShowLoading(FLoadingForm.TheProcess process, FLoadingForm.TheProcess done)
 		{
+			// Under Mono a closed window stays on screen while a modal dialog runs, so it is disposed; the control it took
+			// the keyboard focus from gets it back.
+			Control focused = Form.ActiveForm?.ActiveControl;
 			FLoadingForm loading = new FLoadingForm();
 			loading.Show();
 			loading.Refresh();
@@ -100,11 +103,13 @@ namespace PluginInterface
 			}
 			catch (Exception ex)
 			{
-				loading.Close();
+				loading.Dispose();
+				focused?.Focus();
 				SetOrShowErrMsg(ex.Message);
 				return;
 			}
-			loading.Close();
+			loading.Dispose();
+			focused?.Focus();
 			if (done != null)
 			{
 				done();
