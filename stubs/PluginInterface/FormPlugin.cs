@@ -93,7 +93,7 @@ namespace PluginInterface
 		{
 			// Under Mono a closed window stays on screen while a modal dialog runs, so it is disposed; the control it took
 			// the keyboard focus from gets it back.
-			Control focused = Form.ActiveForm?.ActiveControl;
+			Control focused = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1].ActiveControl : null;
 			FLoadingForm loading = new FLoadingForm();
 			loading.Show();
 			loading.Refresh();
