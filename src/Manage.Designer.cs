@@ -770,7 +770,7 @@ namespace Sto_Move_Butsaalt
 			this.deDate.Properties.EditFormat.FormatString = "yyyy-MM-dd";
 			this.deDate.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
 			this.deDate.Properties.Mask.EditMask = "yyyy-MM-dd";
-			this.deDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
+			this.deDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime;
 			this.deDate.Size = new System.Drawing.Size(131, 20);
 			this.deDate.TabIndex = 1;
 			this.lueToPartner.Location = new System.Drawing.Point(109, 32);

@@ -93,9 +93,10 @@ namespace Sto_Move_Butsaalt
 
 				bteProductCode._moduleName = "move_product";
 				// New lines list only products with a non-zero balance on the document date in the
-				// source warehouse. A product whose barcode equals full_id is also included.
+				// source warehouse. A product whose barcode equals full_id is also included. The date
+				// is written in ISO 8601, so the client's culture does not change how it is read.
 				bteProductCode._sSQL = "SELECT product.id, product.barcode, product.[name], balance.price AS [real], balance.debit AS unit_value FROM product INNER JOIN get_balance(" +
-					string.Format("'{0}'", parent_form.deDate.EditValue) + ", " +
+					string.Format(System.Globalization.CultureInfo.InvariantCulture, "'{0:yyyy-MM-ddTHH:mm:ss.fff}'", parent_form.deDate.EditValue) + ", " +
 					parent_form.bteFromWH._choosed_id.ToString() + ",NULL,NULL,NULL,'') AS balance ON balance.product_id=product.id WHERE balance.debit<>0 OR product.barcode='" +
 					full_id.Replace("'", "''") + "' ORDER BY product.[name]";
 
@@ -143,9 +144,9 @@ namespace Sto_Move_Butsaalt
 
 				memoNote.Text = dr["note"].ToString();
 
-				if (bteProductName.ds.Tables[0].Select("barcode='" + dr["barcode"].ToString() + "'").Length != 0)
+				if (bteProductName.ds.Tables[0].Select("barcode='" + EscapeEqualOperator(dr["barcode"].ToString()) + "'").Length != 0)
 				{
-					bteProductName._choosed_id = Convert.ToInt32(bteProductName.ds.Tables[0].Select("barcode='" + dr["barcode"].ToString() + "'")[0]["id"]);
+					bteProductName._choosed_id = Convert.ToInt32(bteProductName.ds.Tables[0].Select("barcode='" + EscapeEqualOperator(dr["barcode"].ToString()) + "'")[0]["id"]);
 				}
 
 				LoadPriceUnits(false);
@@ -578,7 +579,7 @@ namespace Sto_Move_Butsaalt
 
 			if (dsData.Tables.IndexOf(priceUnitTable) >= 0) { dsData.Tables[priceUnitTable].Rows.Clear(); }
 
-			DataRow[] rowsArray = dsData.Tables[productTable].Select("product_code='" + tbBarcode.Text.Trim() + "'");
+			DataRow[] rowsArray = dsData.Tables[productTable].Select("product_code='" + EscapeEqualOperator(tbBarcode.Text.Trim()) + "'");
 			if (rowsArray.Length != 0)
 			{
 				bteProductName._choosed_id = Convert.ToInt32(rowsArray[0]["id"]);
@@ -908,10 +909,12 @@ namespace Sto_Move_Butsaalt
 		/// <summary>
 		/// A manually entered price is kept as a synthetic row with id -1 in the price unit table,
 		/// so the lookup can display and return it like any loaded row. Repeated calls update that
-		/// one row instead of adding another.
+		/// one row instead of adding another. The list is loaded first when none was loaded yet.
 		/// </summary>
 		private void SetAskedPriceUnit(decimal price)
 		{
+            if (dsData.Tables.IndexOf(priceUnitTable) < 0) { LoadPriceUnits(false); }
+
             DataRow[] dr = dsData.Tables[priceUnitTable].Select("id=-1");
 
             if (dr.Length == 0)

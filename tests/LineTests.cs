@@ -1,9 +1,11 @@
 // The line dialog's jobs (L1-L7, ../shared/JOBS.md) through ManageLine as Manage opens it.
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using PluginForms;
@@ -50,6 +52,8 @@ namespace Tests
 		{
 			Host.Run(() =>
 			{
+				// A day-first culture: the list is still the balance on 6 January, not on 1 June.
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
 				Manage manage = New(1);
 				manage.deDate.EditValue = new DateTime(2026, 1, 6);
 				Line(manage, "Шинэ мөр", l =>

@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-	public enum MaskType { RegEx }
+	public enum MaskType { RegEx, DateTime }
 	public class MaskProperties { public MaskType MaskType { get; set; } public string EditMask { get; set; } public bool UseMaskAsDisplayFormat { get; set; } }
 }
 
