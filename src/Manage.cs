@@ -272,10 +272,10 @@ namespace Sto_Move_Butsaalt
 				// also be in the picker's list.
 				if (this.bteFromWH._choosed_id == -1)
 				{
-					DataRow[] array = this.bteFromWH.ds.Tables[0].Select("ID=" + FormPlugin.DefaultSettings.active_warehouse_id.ToString());
-					if (array.Length > 0)
+					DataRow[] activeWarehouseRows = this.bteFromWH.ds.Tables[0].Select("ID=" + FormPlugin.DefaultSettings.active_warehouse_id.ToString());
+					if (activeWarehouseRows.Length > 0)
 					{
-						this.bteFromWH._choosed_id = System.Convert.ToInt32(array[0]["ID"]);
+						this.bteFromWH._choosed_id = System.Convert.ToInt32(activeWarehouseRows[0]["ID"]);
 					}
 				}
 				this.is_confirmed = false;
@@ -302,11 +302,11 @@ namespace Sto_Move_Butsaalt
 					{
 						this.bteCountry._choosed_id = System.Convert.ToInt32(dataRow["Улсын"]);
 					}
-					DataRow[] array2 = this.bteFromWH.ds.Tables[0].Select("ID=" + dataRow["user_id"].ToString());
+					DataRow[] warehouseRows = this.bteFromWH.ds.Tables[0].Select("ID=" + dataRow["user_id"].ToString());
 					int warehouseCountry = -1;
-					if (array2.Length > 0 && !FormPlugin.NULL.Contains(array2[0]["Улсын"]))
+					if (warehouseRows.Length > 0 && !FormPlugin.NULL.Contains(warehouseRows[0]["Улсын"]))
 					{
-						warehouseCountry = System.Convert.ToInt32(array2[0]["Улсын"]);
+						warehouseCountry = System.Convert.ToInt32(warehouseRows[0]["Улсын"]);
 					}
 					// A saved country that differs from the warehouse's country marks it as chosen
 					// by hand, so picking a warehouse later will not overwrite it.
@@ -454,14 +454,14 @@ namespace Sto_Move_Butsaalt
 		}
 		private void UnconfirmProcess()
 		{
-			// UnconfirmMove (OF DB only) runs before MarkConfirmed, in the same transaction.
+			// UnconfirmMove (OF DB only) runs before MarkUnconfirmed, in the same transaction.
 			SqlTransaction sqlTransaction = base.Conn.BeginTransaction();
 			if (FormPlugin.DefaultSettings.is_OF_DB && !this.UnconfirmMove(sqlTransaction))
 			{
 				this.processFailed = true;
 				return;
 			}
-			if (!this.MarkConfirmed(sqlTransaction))
+			if (!this.MarkUnconfirmed(sqlTransaction))
 			{
 				this.processFailed = true;
 				return;
@@ -616,7 +616,7 @@ namespace Sto_Move_Butsaalt
 			sqlCommand.Dispose();
 			return true;
 		}
-		private bool MarkConfirmed(SqlTransaction transaction)
+		private bool MarkUnconfirmed(SqlTransaction transaction)
 		{
 			// Sets bChecked to 3 and stamps the last update. It is called only from
 			// UnconfirmProcess.
@@ -768,17 +768,17 @@ namespace Sto_Move_Butsaalt
 				MessageBox.Show("Агуулах сонгоно уу?");
 				return;
 			}
-			int num = -1;
+			int lineId = -1;
 			if (this.gvGridLines.FocusedRowHandle >= 0)
 			{
-				num = System.Convert.ToInt32(this.gvGridLines.GetFocusedDataRow()["ID"]);
+				lineId = System.Convert.ToInt32(this.gvGridLines.GetFocusedDataRow()["ID"]);
 			}
 			else
 			{
 				return;
 			}
 			ManageLine manageLine = new ManageLine();
-			manageLine.i_ID = num;
+			manageLine.i_ID = lineId;
 			manageLine.systemdate = this.systemDate;
 			manageLine.full_id = this.full_id;
 			manageLine.Conn = base.Conn;
@@ -799,10 +799,10 @@ namespace Sto_Move_Butsaalt
 		}
 		private void btnDeleteLine_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			int num = -1;
+			int lineId = -1;
 			if (this.gvGridLines.FocusedRowHandle >= 0)
 			{
-				num = System.Convert.ToInt32(this.gvGridLines.GetFocusedDataRow()["ID"]);
+				lineId = System.Convert.ToInt32(this.gvGridLines.GetFocusedDataRow()["ID"]);
 			}
 			else
 			{
@@ -819,7 +819,7 @@ namespace Sto_Move_Butsaalt
 			}
 			// row_ID comes from Convert.ToInt32, so only an integer is concatenated. The full_id
 			// filter keeps the delete inside this document.
-			SqlCommand sqlCommand = new SqlCommand("DELETE tSto_MoveButsaalt_Line_Transaction WHERE row_ID=" + num.ToString() + " AND full_id=@full_id", base.Conn);
+			SqlCommand sqlCommand = new SqlCommand("DELETE tSto_MoveButsaalt_Line_Transaction WHERE row_ID=" + lineId.ToString() + " AND full_id=@full_id", base.Conn);
 			sqlCommand.Parameters.Add("full_id", SqlDbType.NVarChar, 200).Value = this.full_id;
 			try
 			{
@@ -868,14 +868,9 @@ namespace Sto_Move_Butsaalt
 				catch
 				{
 				}
-				object[] array = new object[]
-				{
-					partnerId,
-					FormPlugin.UserID
-				};
 				// Result: [0] is the chosen partner id, [1] says the partner list changed. A null
 				// result means no data came back.
-				object[] moduleResult = FormPlugin.ShowModule("Sto_Customer_Choose", array).resultList;
+				object[] moduleResult = FormPlugin.ShowModule("Sto_Customer_Choose", new object[] { partnerId, FormPlugin.UserID }).resultList;
 				if (moduleResult == null)
 				{
 					MessageBox.Show("Gl.dll тухайн Модуль дээр өөр дээрээ Дуудагдсан учраас өгөгдөл дамжигдсангүй!");
