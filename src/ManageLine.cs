@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraGrid.Views.Grid;
 using PluginForms;
 using PluginInterface;
 
@@ -140,8 +139,6 @@ namespace Sto_Move_Butsaalt
 
 				calcQuantity.EditValue = dr["quantity"];
 
-				object num = dr["real"];
-
 				memoNote.Text = dr["note"].ToString();
 
 				if (bteProductName.ds.Tables[0].Select("barcode='" + EscapeEqualOperator(dr["barcode"].ToString()) + "'").Length != 0)
@@ -165,7 +162,7 @@ namespace Sto_Move_Butsaalt
 					}
 				}
 
-				calcPrice.EditValue = num;
+				calcPrice.EditValue = dr["real"];
 				tbSeriesNum.EditValue = dr["earn_information_num"];
 				deProductionDate.EditValue = dr["earn_information_date"];
 				calcDaysLeft.EditValue = dr["days_left"];
@@ -211,8 +208,7 @@ namespace Sto_Move_Butsaalt
 		{
 			if (i_ID > -1) { return; }
 
-			string name = ((Control)sender).Name;
-			enteredControlName = name;
+			enteredControlName = ((Control)sender).Name;
 		}
 
 		private void LoadProducts()
@@ -300,21 +296,21 @@ namespace Sto_Move_Butsaalt
 			if (!isEditable) { return; }
 
 
-			string er = string.Empty;
-			if (bteProductName._choosed_id == -1) { er += "Не выбран товар.\r\n"; }
-			if (calcQuantity.Value == decimal.Zero) { er += "Не указано количество.\r\n"; }
+			string errors = string.Empty;
+			if (bteProductName._choosed_id == -1) { errors += "Не выбран товар.\r\n"; }
+			if (calcQuantity.Value == decimal.Zero) { errors += "Не указано количество.\r\n"; }
 
 			if (Convert.ToBoolean(parent_form.bteFromWH._GetColumnValue("is_for_action")))
 			{
 				if (!isNotStoreProduct)
 				{
-					decimal num2 = 0;
+					decimal balance = 0;
 					// A new line reads the balance from the product lookup row. An edited line
 					// asks the stored procedure again, because the lookup for an edit only loads
 					// the one product.
 					if (i_ID == -1)
 					{
-						if (!NULL.Contains(bteProductName._GetColumnValue("unit_value"))) { num2 = Convert.ToDecimal(bteProductName._GetColumnValue("unit_value")); }
+						if (!NULL.Contains(bteProductName._GetColumnValue("unit_value"))) { balance = Convert.ToDecimal(bteProductName._GetColumnValue("unit_value")); }
 					}
 					else
 					{
@@ -322,29 +318,29 @@ namespace Sto_Move_Butsaalt
 						DBRes.AddParam(new SqlParameter("@date", SqlDbType.DateTime)).Value = parent_form.deDate.EditValue;
 						DBRes.AddParam(new SqlParameter("@warehouse_id", SqlDbType.Int)).Value = parent_form.bteFromWH._choosed_id;
 						DBRes.Fill(dsData, "pr_price_for_product_move_butsaalt", "tmp_r1", CommandType.StoredProcedure);
-						if (!NULL.Contains(dsData.Tables["tmp_r1"].Rows[0]["unit_value"])) { num2 = Convert.ToDecimal(dsData.Tables["tmp_r1"].Rows[0]["unit_value"]); }
+						if (!NULL.Contains(dsData.Tables["tmp_r1"].Rows[0]["unit_value"])) { balance = Convert.ToDecimal(dsData.Tables["tmp_r1"].Rows[0]["unit_value"]); }
 					}
 
 					// Quantities already on other lines of the same document for this barcode are
 					// subtracted from the balance. The current line is skipped by id so an edit
 					// does not count its own old quantity twice.
-					decimal num3 = 0;
+					decimal otherLinesQuantity = 0;
 					foreach (DataRow dr in parent_form.ds.Tables[parent_form.tMainTable].Rows)
 					{
 						if (dr["barcode"].ToString().Trim() == Convert.ToString(bteProductName._GetColumnValue("barcode")).Trim()
 							&& Convert.ToInt32(dr["id"]) != this.i_ID
 						)
 						{
-							num3 += Convert.ToDecimal(dr["quantity"]);
+							otherLinesQuantity += Convert.ToDecimal(dr["quantity"]);
 						}
 					}
 
 					// Both sides are rounded to 2 decimals so tiny fractional leftovers do not
 					// block a save. Example: balance 10, other lines 7.5, request 2.5 gives 2.50 <
 					// 2.50, which is false, so the line passes; a request of 2.51 fails.
-					if (Math.Round((num2 - num3), 2) < Math.Round(calcQuantity.Value, 2))
+					if (Math.Round((balance - otherLinesQuantity), 2) < Math.Round(calcQuantity.Value, 2))
 					{
-						er = er + "'" + bteProductName.Text + "': недостаточно остатка." + string.Format(" Доступно: {0:F2}", (num2 - num3)) + "\r\n";
+						errors = errors + "'" + bteProductName.Text + "': недостаточно остатка." + string.Format(" Доступно: {0:F2}", (balance - otherLinesQuantity)) + "\r\n";
 					}
 				}
 				else if (i_ID == -1)
@@ -372,14 +368,14 @@ namespace Sto_Move_Butsaalt
 					// zero.
 					if (Math.Round((seriesBalance - usedInSeries), 2) < Math.Round(calcQuantity.Value, 2))
 					{
-						er = er + "'" + bteProductName.Text + "', серия '" + tbSeriesNum.Text + "': недостаточно остатка." + string.Format(" Доступно: {0:F2}", (seriesBalance - usedInSeries)) + "\r\n";
+						errors = errors + "'" + bteProductName.Text + "', серия '" + tbSeriesNum.Text + "': недостаточно остатка." + string.Format(" Доступно: {0:F2}", (seriesBalance - usedInSeries)) + "\r\n";
 					}
 				}
 			}
 
-			if (NULL.Contains(luePriceUnit.EditValue)) { er += "Не выбрана цена.\r\n"; }
+			if (NULL.Contains(luePriceUnit.EditValue)) { errors += "Не выбрана цена.\r\n"; }
 
-			if (er != string.Empty) { MessageBox.Show(er); return; }
+			if (errors != string.Empty) { MessageBox.Show(errors); return; }
 
 
 			// Only for non-store products: a missing series number with zero days left asks for
@@ -389,63 +385,61 @@ namespace Sto_Move_Butsaalt
 			{ return; }
 
 
-			bool ct = false;
-
-			if (i_ID == -1) { ct = true; }
+			bool isNewLine = i_ID == -1;
 
 			// The command runs on the form's shared connection inside its own transaction.
-			SqlCommand cdj = new SqlCommand(string.Empty, this.Conn); SqlTransaction dj = this.Conn.BeginTransaction();
-			cdj.Transaction = dj;
+			SqlCommand command = new SqlCommand(string.Empty, this.Conn); SqlTransaction transaction = this.Conn.BeginTransaction();
+			command.Transaction = transaction;
 
-			cdj.CommandText = "EXEC pr_move_line_manage_butsaalt @id,@num,@barcode,@quantity,@sum,@note,@date,@full_id,@required_date_time,@created_user_id,@currency_id,@revenue,@manufacturer,@production_date,@days_left";
+			command.CommandText = "EXEC pr_move_line_manage_butsaalt @id,@num,@barcode,@quantity,@sum,@note,@date,@full_id,@required_date_time,@created_user_id,@currency_id,@revenue,@manufacturer,@production_date,@days_left";
 
 
-			if (i_ID > -1) { cdj.Parameters.Add("@id", SqlDbType.Int).Value = i_ID; }
-			else { cdj.Parameters.Add("@id", SqlDbType.Int).Value = DBNull.Value; }
+			if (i_ID > -1) { command.Parameters.Add("@id", SqlDbType.Int).Value = i_ID; }
+			else { command.Parameters.Add("@id", SqlDbType.Int).Value = DBNull.Value; }
 
-			cdj.Parameters.Add("@num", SqlDbType.NVarChar, 200).Value = tbBarcode.Text.Trim();
-			cdj.Parameters.Add("@barcode", SqlDbType.NVarChar, 200).Value = bteProductName._GetColumnValue("barcode").ToString();
-			cdj.Parameters.Add("@quantity", SqlDbType.Decimal).Value = calcQuantity.Value;
-			cdj.Parameters.Add("@sum", SqlDbType.Decimal).Value = calcPrice.Value;
-			cdj.Parameters.Add("@note", SqlDbType.NVarChar, 200).Value = memoNote.Text.Trim();
-			cdj.Parameters.Add("@date", SqlDbType.DateTime).Value = DateTime.Now;
-			cdj.Parameters.Add("@full_id", SqlDbType.NVarChar, 200).Value = DBNull.Value;
-			cdj.Parameters.Add("@required_date_time", SqlDbType.DateTime).Value = DBNull.Value;
+			command.Parameters.Add("@num", SqlDbType.NVarChar, 200).Value = tbBarcode.Text.Trim();
+			command.Parameters.Add("@barcode", SqlDbType.NVarChar, 200).Value = bteProductName._GetColumnValue("barcode").ToString();
+			command.Parameters.Add("@quantity", SqlDbType.Decimal).Value = calcQuantity.Value;
+			command.Parameters.Add("@sum", SqlDbType.Decimal).Value = calcPrice.Value;
+			command.Parameters.Add("@note", SqlDbType.NVarChar, 200).Value = memoNote.Text.Trim();
+			command.Parameters.Add("@date", SqlDbType.DateTime).Value = DateTime.Now;
+			command.Parameters.Add("@full_id", SqlDbType.NVarChar, 200).Value = DBNull.Value;
+			command.Parameters.Add("@required_date_time", SqlDbType.DateTime).Value = DBNull.Value;
 			// Exactly one of @full_id and @required_date_time gets a value; the other stays
 			// DBNull.
 			if (full_id != string.Empty)
-			{ cdj.Parameters["@full_id"].Value = full_id; }
+			{ command.Parameters["@full_id"].Value = full_id; }
 			else
-			{ cdj.Parameters["@required_date_time"].Value = systemdate; }
+			{ command.Parameters["@required_date_time"].Value = systemdate; }
 
-			cdj.Parameters.Add("@created_user_id", SqlDbType.Int).Value = UserID;
+			command.Parameters.Add("@created_user_id", SqlDbType.Int).Value = UserID;
 
-			cdj.Parameters.Add("@currency_id", SqlDbType.Int).Value = luePriceUnit.EditValue;
-			cdj.Parameters.Add("@revenue", SqlDbType.Decimal).Value = luePriceUnit.GetColumnValue("revenue");
+			command.Parameters.Add("@currency_id", SqlDbType.Int).Value = luePriceUnit.EditValue;
+			command.Parameters.Add("@revenue", SqlDbType.Decimal).Value = luePriceUnit.GetColumnValue("revenue");
 			
 			if (! NULL.Contains(tbSeriesNum.EditValue))
-			{ cdj.Parameters.Add("@manufacturer", SqlDbType.NVarChar, 200).Value = tbSeriesNum.EditValue; }
-			else { cdj.Parameters.Add("@manufacturer", SqlDbType.NVarChar, 200).Value = DBNull.Value; }
+			{ command.Parameters.Add("@manufacturer", SqlDbType.NVarChar, 200).Value = tbSeriesNum.EditValue; }
+			else { command.Parameters.Add("@manufacturer", SqlDbType.NVarChar, 200).Value = DBNull.Value; }
 
 			if (!NULL.Contains(deProductionDate.EditValue))
 			{
-				cdj.Parameters.Add("@production_date", SqlDbType.DateTime).Value = deProductionDate.EditValue;
+				command.Parameters.Add("@production_date", SqlDbType.DateTime).Value = deProductionDate.EditValue;
 			}
-			else { cdj.Parameters.Add("@production_date", SqlDbType.DateTime).Value = DBNull.Value; }
+			else { command.Parameters.Add("@production_date", SqlDbType.DateTime).Value = DBNull.Value; }
 
-			cdj.Parameters.Add("@days_left", SqlDbType.Decimal).Value = calcDaysLeft.Value;
+			command.Parameters.Add("@days_left", SqlDbType.Decimal).Value = calcDaysLeft.Value;
 
 
 			try
 			{
 				// An insert returns the new id as a scalar, which is used to focus the new row in
 				// the parent grid. An update returns nothing.
-				if (i_ID == -1) { i_ID = Convert.ToInt32(cdj.ExecuteScalar()); }
-				else { cdj.ExecuteNonQuery(); }
+				if (i_ID == -1) { i_ID = Convert.ToInt32(command.ExecuteScalar()); }
+				else { command.ExecuteNonQuery(); }
 			}
 			catch (SqlException ex)
 			{
-				dj.Rollback(); cdj.Parameters.Clear(); cdj.Dispose();
+				transaction.Rollback(); command.Parameters.Clear(); command.Dispose();
 				SetOrShowErrMsg("Не удалось сохранить строку: " + ex.Message); return;
 			}
 
@@ -454,14 +448,14 @@ namespace Sto_Move_Butsaalt
 			// transaction, so a failure here also undoes the line save.
 			if (full_id != string.Empty)
 			{
-				cdj.Parameters.Clear(); cdj.CommandText = "UPDATE move_product_line SET edit_user_id=@created_user_id,edit_date_time=GETDATE() WHERE full_id=@full_id"; cdj.Parameters.Add("@full_id", SqlDbType.NVarChar, 200).Value = full_id;
-				cdj.Parameters.Add("@created_user_id", SqlDbType.Int).Value = UserID;
+				command.Parameters.Clear(); command.CommandText = "UPDATE move_product_line SET edit_user_id=@created_user_id,edit_date_time=GETDATE() WHERE full_id=@full_id"; command.Parameters.Add("@full_id", SqlDbType.NVarChar, 200).Value = full_id;
+				command.Parameters.Add("@created_user_id", SqlDbType.Int).Value = UserID;
 
-				try { cdj.ExecuteNonQuery(); }
+				try { command.ExecuteNonQuery(); }
 				catch (SqlException ex)
 				{
-					dj.Rollback();
-					cdj.Parameters.Clear(); cdj.Dispose(); SetOrShowErrMsg("Не удалось обновить запись: " + ex.Message);
+					transaction.Rollback();
+					command.Parameters.Clear(); command.Dispose(); SetOrShowErrMsg("Не удалось обновить запись: " + ex.Message);
 					return;
 				}
 			}
@@ -469,21 +463,21 @@ namespace Sto_Move_Butsaalt
 
 			// The commit happens only after every command above has succeeded; each failure path
 			// rolls back and returns before reaching it.
-			cdj.Parameters.Clear(); cdj.Dispose();
-			dj.Commit();
+			command.Parameters.Clear(); command.Dispose();
+			transaction.Commit();
 
 			
 			IsDBChanged = true;
 
 
-			// ct records whether this was an insert. It has to be captured before the insert,
-			// because ExecuteScalar overwrites i_ID with the new id.
-			if (ct)
+			// isNewLine records whether this was an insert. It has to be captured before the
+			// insert, because ExecuteScalar overwrites i_ID with the new id.
+			if (isNewLine)
 			{
 				if (parent_form != null)
 				{
 					parent_form.LoadTable();
-					SetFocusNewRow_OnGrid((GridView)parent_form.gvGridLines, parent_form.ds.Tables[parent_form.tMainTable], i_ID, "id");
+					SetFocusNewRow_OnGrid(parent_form.gvGridLines, parent_form.ds.Tables[parent_form.tMainTable], i_ID, "id");
 					parent_form.IsDBChanged = true;
 				}
 
@@ -595,14 +589,14 @@ namespace Sto_Move_Butsaalt
 			bteProductName._choosed_id = -1;
 			tbBarcode.EditValue = code;
 
-			FD1 fd = new FD1();
-			if (fd.ShowDialog() != DialogResult.OK)
+			FD1 choice = new FD1();
+			if (choice.ShowDialog() != DialogResult.OK)
 			{
-				fd.Dispose();
+				choice.Dispose();
 				return;
 			}
-			int answer = fd.answer_is;
-			fd.Dispose();
+			int answer = choice.answer_is;
+			choice.Dispose();
 
 			if (answer == 1)
 			{
@@ -618,46 +612,46 @@ namespace Sto_Move_Butsaalt
 					return;
 				}
 
-				FAddBarcode fab = new FAddBarcode();
-				fab.Conn = Conn;
-				fab.tbBarcode.Text = code;
+				FAddBarcode addBarcode = new FAddBarcode();
+				addBarcode.Conn = Conn;
+				addBarcode.tbBarcode.Text = code;
 				DataTable products = bteProductCode.ds.Tables[0].Copy();
-				fab.lueProductCode.Properties.DataSource = products;
-				fab.lueProductName.Properties.DataSource = products;
-				if (fab.ShowDialog() == DialogResult.OK)
+				addBarcode.lueProductCode.Properties.DataSource = products;
+				addBarcode.lueProductName.Properties.DataSource = products;
+				if (addBarcode.ShowDialog() == DialogResult.OK)
 				{
 					LoadProducts();
 					ReloadProductNameList();
 					ReloadProductCodeList();
-					fab.Dispose();
+					addBarcode.Dispose();
 					// After a product or barcode is added, the search runs again so the new entry
 					// is selected the same way as a known barcode.
 					FindByBarcode(null, null);
 				}
 				else
 				{
-					fab.Dispose();
+					addBarcode.Dispose();
 				}
 			}
 
 			if (answer == 2)
 			{
-				FCreateProduct fa = new FCreateProduct();
-				fa.Conn = Conn; fa.isEditable = this.isEditable;
-				fa.warehouse_id = parent_form.bteFromWH._choosed_id;
-				fa.tbBarCode.Text = tbBarcode.Text.Trim();
-				fa.tbBarCode.Properties.ReadOnly = true;
-				fa.tbName.Select(); fa.tbName.SelectAll();
-				if (fa.ShowDialog() == DialogResult.OK)
+				FCreateProduct createProduct = new FCreateProduct();
+				createProduct.Conn = Conn; createProduct.isEditable = this.isEditable;
+				createProduct.warehouse_id = parent_form.bteFromWH._choosed_id;
+				createProduct.tbBarCode.Text = tbBarcode.Text.Trim();
+				createProduct.tbBarCode.Properties.ReadOnly = true;
+				createProduct.tbName.Select(); createProduct.tbName.SelectAll();
+				if (createProduct.ShowDialog() == DialogResult.OK)
 				{
 					LoadProducts();
 					ReloadProductNameList();
 					ReloadProductCodeList();
-					fa.Dispose();
+					createProduct.Dispose();
 					FindByBarcode(null, null);
 					return;
 				}
-				fa.Dispose();
+				createProduct.Dispose();
 			}
 		}
 
@@ -689,7 +683,7 @@ namespace Sto_Move_Butsaalt
 
 				// The barcode box is not rewritten while it has the focus, so a barcode being
 				// typed there is not replaced.
-				if ((object)focusedControl != (object)tbBarcode)
+				if (focusedControl != tbBarcode)
 				{
 					DataRow[] rowsArray = dsData.Tables[productTable].Select("id=" + bteProductName._choosed_id.ToString());
 					if (rowsArray.Length != 0) { tbBarcode.Text = rowsArray[0]["product_code"].ToString(); }
@@ -709,10 +703,10 @@ namespace Sto_Move_Butsaalt
 		/// </summary>
 		private void calcQuantity_EditValueChanged(object sender, EventArgs e)
 		{
-			decimal num = 0;
-			if (!NULL.Contains(luePriceUnit.GetColumnValue("revenue"))) { num = Convert.ToDecimal(luePriceUnit.GetColumnValue("revenue")); }
+			decimal revenue = 0;
+			if (!NULL.Contains(luePriceUnit.GetColumnValue("revenue"))) { revenue = Convert.ToDecimal(luePriceUnit.GetColumnValue("revenue")); }
 			calcAmount.Value = calcQuantity.Value * calcPrice.Value;
-			calcPriceUnitAmount.Value = num * calcQuantity.Value;
+			calcPriceUnitAmount.Value = revenue * calcQuantity.Value;
 		}
 
 		private void calcPrice_EditValueChanged(object sender, EventArgs e)
@@ -722,8 +716,8 @@ namespace Sto_Move_Butsaalt
 
 		private void luePriceUnit_EditValueChanged(object sender, EventArgs e)
 		{
-			decimal num = 0; if (!NULL.Contains(luePriceUnit.GetColumnValue("revenue"))) { num = Convert.ToDecimal(luePriceUnit.GetColumnValue("revenue")); }
-			calcPriceUnitAmount.Value = num * calcQuantity.Value;
+			decimal revenue = 0; if (!NULL.Contains(luePriceUnit.GetColumnValue("revenue"))) { revenue = Convert.ToDecimal(luePriceUnit.GetColumnValue("revenue")); }
+			calcPriceUnitAmount.Value = revenue * calcQuantity.Value;
 
 			// A value of -1 is the manual price row, which has no series data, so the series
 			// fields are left as they are. Null or any real row copies series, date and days left
@@ -791,25 +785,25 @@ namespace Sto_Move_Butsaalt
 				{
 					if (MessageBox.Show(bteProductName.Text.Trim() + " — товар не найден. Создать новый?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 					{
-						FCreateProduct fa = new FCreateProduct();
-						fa.Conn = Conn; fa.isEditable = this.isEditable;
-						fa.warehouse_id = parent_form.bteFromWH._choosed_id;
-						fa.tbName.Text = bteProductName.Text.Trim();
-						fa.tbName.Properties.ReadOnly = true;
-						fa.tbName.TabStop = false;
-						fa.tbBarCode.Select(); fa.tbBarCode.SelectAll();
-						if (fa.ShowDialog() == DialogResult.OK)
+						FCreateProduct createProduct = new FCreateProduct();
+						createProduct.Conn = Conn; createProduct.isEditable = this.isEditable;
+						createProduct.warehouse_id = parent_form.bteFromWH._choosed_id;
+						createProduct.tbName.Text = bteProductName.Text.Trim();
+						createProduct.tbName.Properties.ReadOnly = true;
+						createProduct.tbName.TabStop = false;
+						createProduct.tbBarCode.Select(); createProduct.tbBarCode.SelectAll();
+						if (createProduct.ShowDialog() == DialogResult.OK)
 						{
 							LoadProducts();
 							ReloadProductNameList(); ReloadProductCodeList();
-							string s = fa.tbName.Text.Trim();
-							fa.Dispose();
+							string createdName = createProduct.tbName.Text.Trim();
+							createProduct.Dispose();
 
 							// After creation the new product is selected by exact name; if no row
 							// matches, the selection is left unchanged.
-							if (bteProductName.ds.Tables[0].Select("name='" + EscapeEqualOperator(s) + "'").Length != 0)
+							if (bteProductName.ds.Tables[0].Select("name='" + EscapeEqualOperator(createdName) + "'").Length != 0)
 							{
-								bteProductName._choosed_id = Convert.ToInt32(bteProductName.ds.Tables[0].Select("name='" + EscapeEqualOperator(s) + "'")[0]["id"]);
+								bteProductName._choosed_id = Convert.ToInt32(bteProductName.ds.Tables[0].Select("name='" + EscapeEqualOperator(createdName) + "'")[0]["id"]);
 							}
 
 						}
@@ -818,7 +812,7 @@ namespace Sto_Move_Butsaalt
 							string name = bteProductName.Text.Trim();
 							bteProductName._choosed_id = -1;
 							bteProductName.Text = name;
-							fa.Dispose();
+							createProduct.Dispose();
 						}
 
 					}
@@ -890,20 +884,20 @@ namespace Sto_Move_Butsaalt
 
 		private void btnCalcQuantity_Click(object sender, EventArgs e)
 		{
-			FQtyCalc fa = new FQtyCalc();
-			if (fa.ShowDialog() == DialogResult.OK) { calcQuantity.Value = fa.tbWeightPure.Value; }
-			fa.Dispose();
+			FQtyCalc qtyCalc = new FQtyCalc();
+			if (qtyCalc.ShowDialog() == DialogResult.OK) { calcQuantity.Value = qtyCalc.tbWeightPure.Value; }
+			qtyCalc.Dispose();
 		}
 
 
 		private void btnSetPriceUnit_Click(object sender, EventArgs e)
 		{
-			FSetPriceUnit fa = new FSetPriceUnit();
+			FSetPriceUnit setPriceUnit = new FSetPriceUnit();
 
-			if (!NULL.Contains(luePriceUnit.EditValue)) { fa.tbPriceUnit.EditValue = luePriceUnit.GetColumnValue("revenue"); }
+			if (!NULL.Contains(luePriceUnit.EditValue)) { setPriceUnit.tbPriceUnit.EditValue = luePriceUnit.GetColumnValue("revenue"); }
 
-			if (fa.ShowDialog() == DialogResult.OK) { SetAskedPriceUnit(fa.tbPriceUnit.Value); }
-			fa.Dispose();
+			if (setPriceUnit.ShowDialog() == DialogResult.OK) { SetAskedPriceUnit(setPriceUnit.tbPriceUnit.Value); }
+			setPriceUnit.Dispose();
 		}
 
 		/// <summary>
@@ -919,10 +913,10 @@ namespace Sto_Move_Butsaalt
 
             if (dr.Length == 0)
             {
-                DataRow dr_new = dsData.Tables[priceUnitTable].NewRow();
-                dr_new["id"] = -1;
-                dr_new["revenue"] = price;
-                dsData.Tables[priceUnitTable].Rows.Add(dr_new);
+                DataRow newRow = dsData.Tables[priceUnitTable].NewRow();
+                newRow["id"] = -1;
+                newRow["revenue"] = price;
+                dsData.Tables[priceUnitTable].Rows.Add(newRow);
             }
             else
             {
@@ -943,18 +937,18 @@ namespace Sto_Move_Butsaalt
 			if (bteProductName._choosed_id == -1) { return; }
 
 
-			FChooseSeriesNo fa = new FChooseSeriesNo();
-			fa.Conn = Conn;
-			fa.group_num = bteProductName._GetColumnValue("barcode").ToString();
-			fa.warehouse_id = parent_form.bteFromWH._choosed_id;
-			fa.date_end = parent_form.deDate.DateTime;
-			if (fa.ShowDialog() == DialogResult.OK)
+			FChooseSeriesNo chooseSeriesNo = new FChooseSeriesNo();
+			chooseSeriesNo.Conn = Conn;
+			chooseSeriesNo.group_num = bteProductName._GetColumnValue("barcode").ToString();
+			chooseSeriesNo.warehouse_id = parent_form.bteFromWH._choosed_id;
+			chooseSeriesNo.date_end = parent_form.deDate.DateTime;
+			if (chooseSeriesNo.ShowDialog() == DialogResult.OK)
 			{
-				DataRow dr = fa.gvSeries.GetFocusedDataRow();
+				DataRow dr = chooseSeriesNo.gvSeries.GetFocusedDataRow();
 
-				decimal num1 = 0; if (!NULL.Contains(dr["revenue"])) { num1 = Convert.ToDecimal(dr["revenue"]); }
+				decimal revenue = 0; if (!NULL.Contains(dr["revenue"])) { revenue = Convert.ToDecimal(dr["revenue"]); }
 
-				SetAskedPriceUnit(num1);
+				SetAskedPriceUnit(revenue);
 
 				tbSeriesNum.EditValue = dr["earn_information_num"];
 				deProductionDate.EditValue = dr["earn_information_date"];
@@ -968,9 +962,9 @@ namespace Sto_Move_Butsaalt
 			}
 			else
 			{
-				fa.Dispose(); return;
+				chooseSeriesNo.Dispose(); return;
 			}
-			fa.Dispose();
+			chooseSeriesNo.Dispose();
 		}
 
 		private void btnChooseSeries_Click(object sender, EventArgs e)
